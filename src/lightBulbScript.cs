@@ -1,6 +1,7 @@
 using UnityEngine;
 using Vuforia;
 using UnityEngine.UI;
+using Image = UnityEngine.UI.Image;
 
 public class lightBulbScript : MonoBehaviour {
 
