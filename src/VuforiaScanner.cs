@@ -29,6 +29,7 @@ public class VuforiaScanner : MonoBehaviour
     void Start()
     {
         this.barCodeReader = new BarcodeReader();
+        socket = GetComponent<s_TCP>();
         StartCoroutine(InitializeCamera());
         Debug.Log("mi zo?");
     }
