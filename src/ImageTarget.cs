@@ -8,7 +8,7 @@ public class ImageTarget : MonoBehaviour
 	public Material[] capsuleMaterils;
 
 	void Start(){
-		turnLampLight ("on");
+		turnLampLight ("true");
 	}
 
 	public void turnAllLights(string msg){

@@ -67,13 +67,13 @@ public class ManagerScript : MonoBehaviour {
 		case "lampWall":
 			GameObject spotlightHolder = GameObject.Find ("pCylinder16");
 			TextureChanger texTest =  (TextureChanger)spotlightHolder.GetComponent(typeof(TextureChanger));
-			texTest.changeTexture(1);
+			texTest.changeTexture(deviceState);
 			
 			break;
 		case "SmokeD":
 			GameObject go = GameObject.Find ("SmokeLight");
 			TextureChanger sTexTest =  (TextureChanger)go.GetComponent(typeof(TextureChanger));
-			sTexTest.changeTexture(1);
+			sTexTest.changeTexture(deviceState);
 			
 			break;
 		}
