@@ -365,6 +365,9 @@ namespace UnityEngine
 
 		private static readonly List<Routine> routines = new List<Routine>();
 
+		/// <summary>Every object of the scene, active or not.</summary>
+		public static IEnumerable<GameObject> Objects { get { return GameObject.scene; } }
+
 		/// <summary>Every line logged by the scripts or received by the activity since the scene loaded.</summary>
 		public static readonly List<string> Log = new List<string>();
 
