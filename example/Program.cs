@@ -15,9 +15,7 @@ while ((line = Console.ReadLine()) != null) {
 	try {
 		switch (words.Length > 0 ? words[0] : "") {
 		case "touch" when words.Length == 3:
-			Input.touches = new[] { new Touch { position = new Vector2(Number(words[1]), Number(words[2])), phase = TouchPhase.Began } };
-			Engine.Frame(1 / 60f);
-			Input.touches = new Touch[0];
+			Scene.Touch(Number(words[1]), Number(words[2]));
 			break;
 		case "track" when words.Length == 3:
 			GameObject.Find(words[1]).GetComponent<TrackableBehaviour>().SetStatus(Enum.Parse<TrackableBehaviour.Status>(words[2]));

@@ -17,6 +17,14 @@ public static class Scene
 		Engine.Frame(1 / 60f);
 	}
 
+	/// <summary>A finger begins a touch at that screen point; one frame.</summary>
+	public static void Touch(float x, float y)
+	{
+		Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = TouchPhase.Began } };
+		Engine.Frame(1 / 60f);
+		Input.touches = new Touch[0];
+	}
+
 	private static Material[] Pair(string name) { return new[] { new Material(name + "OFF"), new Material(name + "ON") }; }
 
 	private static GameObject Make(string name, GameObject parent = null)
