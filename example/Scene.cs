@@ -65,7 +65,7 @@ public static class Scene
 		foreach (string name in new[] { "pCylinder16", "SmokeLight" }) {
 			GameObject holder = Make(name);
 			AddRenderer(holder);
-			holder.AddComponent<TextureChanger>().tures = Pair("Tex");
+			holder.AddComponent<TextureChanger>().tures = new[] { new Material("TexOff"), new Material("TexOn") };
 		}
 
 		IBehaviourComponentFactory factory = BehaviourComponentFactory.Instance;

@@ -175,7 +175,7 @@ public class JobTests
 		Engine.Run(2.5f);
 		Assert.Equal("Visibility called with lampWall and 1", Find<TextMesh>("ScanText").text);
 		Assert.Equal(new Vector3(1, 1, 1), GameObject.Find("lampWall").transform.localScale);
-		Assert.Equal("TexON", Material("pCylinder16"));
+		Assert.Equal("TexOn", Material("pCylinder16"));
 	}
 
 	[Fact]
@@ -190,13 +190,13 @@ public class JobTests
 
 		ManagerScript script = manager.GetComponent<ManagerScript>();
 		script.SetDeviceState("lampWall", "on");
-		Assert.Equal("TexON", Material("pCylinder16"));
+		Assert.Equal("TexOn", Material("pCylinder16"));
 		script.SetDeviceState("lampWall", "off");
-		Assert.Equal("TexOFF", Material("pCylinder16"));
+		Assert.Equal("TexOff", Material("pCylinder16"));
 		script.SetDeviceState("SmokeD", "ON");
-		Assert.Equal("TexON", Material("SmokeLight"));
+		Assert.Equal("TexOn", Material("SmokeLight"));
 		script.SetDeviceState("SmokeD", "dim");
-		Assert.Equal("TexON", Material("SmokeLight"));
+		Assert.Equal("TexOn", Material("SmokeLight"));
 	}
 
 	[Fact]
