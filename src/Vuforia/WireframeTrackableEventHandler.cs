@@ -45,10 +45,11 @@ namespace Vuforia
                                         TrackableBehaviour.Status previousStatus,
                                         TrackableBehaviour.Status newStatus)
         {
-            // DETECTED and TRACKED both count as found. Every other status, including any newer or
-            // unknown one, hides the content.
+            // DETECTED, TRACKED and EXTENDED_TRACKED count as found. Every other status, including
+            // any newer or unknown one, hides the content.
             if (newStatus == TrackableBehaviour.Status.DETECTED ||
-                newStatus == TrackableBehaviour.Status.TRACKED)
+                newStatus == TrackableBehaviour.Status.TRACKED ||
+                newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED)
             {
                 OnTrackingFound();
             }
