@@ -3,9 +3,10 @@ using Image = UnityEngine.UI.Image;
 using Vuforia;
 
 /// <summary>
-/// The scene the scripts expect, built in code. Touchable objects are 50 by 50 boxes 10 in front of
+/// The scene the scripts expect, built in code. Colliders are 50 by 50 boxes 10 in front of
 /// the camera, at their own screen points: lampshade (100, 100), lightButton (200, 100) and
-/// Bedroom-7's wireframe (400, 100).
+/// Bedroom-7's wireframe (400, 100). The lampshade and the light button are on layer 8, the one
+/// cameraScript's mask takes; the wireframe stays on layer 0.
 /// </summary>
 public static class Scene
 {
@@ -51,7 +52,6 @@ public static class Scene
 		camera.AddComponent<ComponentFactoryStarterBehaviour>();
 		camera.AddComponent<Camera>();
 		camera.AddComponent<VideoBackgroundBehaviour>();
-		// A layer mask as the scene sets it; cameraScript hands it to Raycast as the ray's length.
 		camera.AddComponent<cameraScript>().touchLM = 1 << 8;
 		VuforiaScanner scanner = camera.AddComponent<VuforiaScanner>();
 		scanner.theText = Make("ScanText").AddComponent<TextMesh>();
@@ -79,11 +79,13 @@ public static class Scene
 		GameObject lampshade = Make("lampshade", kitchen);
 		AddRenderer(lampshade, target.lampMetrials[0]);
 		Touchable(lampshade, 100, 100);
+		lampshade.layer = 8;
 		lampshade.AddComponent<LampShaderScript>();
 		GameObject lightButton = Make("lightButton", kitchen);
 		lightButton.tag = "Button";
 		AddRenderer(lightButton, target.LightBtnMetrials[0]);
 		Touchable(lightButton, 200, 100);
+		lightButton.layer = 8;
 		lightButton.AddComponent<LightBtnScript>().lampShadeGO = lampshade;
 		GameObject lamp = Make("lamp", kitchen);
 		AddRenderer(lamp, target.lampMetrials[0]);

@@ -24,7 +24,7 @@ public class cameraScript : MonoBehaviour {
 				
 				RaycastHit hit;
 				
-				if(Physics.Raycast(ray,out hit,touchLM)){
+				if(Physics.Raycast(ray,out hit,Mathf.Infinity,touchLM)){
 					
 					GameObject dObject = hit.transform.gameObject;
 					

@@ -43,6 +43,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 
 		public string tag = "Untagged";
+		public int layer;
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -217,12 +218,12 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>The nearest enabled collider of an active object on a ray along +z, as the camera casts them.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		/// <summary>The nearest enabled collider of an active object on a layer of the mask, on a ray along +z, as the camera casts them.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
 			float nearest = float.MaxValue;
-			foreach (Collider c in GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled)) {
+			foreach (Collider c in GameObject.scene.Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled)) {
 				Vector3 p = c.transform.position, s = c.transform.localScale;
 				float distance = Math.Max(0, p.z - s.z / 2 - ray.origin.z);
 				if (Math.Abs(ray.origin.x - p.x) <= s.x / 2 && Math.Abs(ray.origin.y - p.y) <= s.y / 2
@@ -233,6 +234,11 @@ namespace UnityEngine
 			}
 			return hitInfo.transform != null;
 		}
+	}
+
+	public static class Mathf
+	{
+		public const float Infinity = float.PositiveInfinity;
 	}
 
 	public struct LayerMask
