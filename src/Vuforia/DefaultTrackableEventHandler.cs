@@ -90,13 +90,13 @@ namespace Vuforia
 			StateManager sm = TrackerManager.Instance.GetStateManager ();
 			IEnumerable<TrackableBehaviour> tbs = sm.GetTrackableBehaviours ();
 
-			// One call is made per trackable whose status is TRACKED. The names sent always come
-			// from this object's root target, not from tb.
+			// One call is made when this object's own trackable is TRACKED, with the names of its
+			// root target.
 			foreach (TrackableBehaviour tb in tbs)		
 			{
 				// The status is compared by name, so DETECTED and EXTENDED_TRACKED do not match
 				// here.
-				if (tb.CurrentStatus.ToString() == "TRACKED") {
+				if (tb == mTrackableBehaviour && tb.CurrentStatus.ToString() == "TRACKED") {
 				
 					string name = tb.TrackableName;
 
