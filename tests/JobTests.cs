@@ -79,6 +79,7 @@ public class JobTests
 		Assert.False(Find<WireframeBehaviour>("wireframe").enabled || Find<Renderer>("wireframe").enabled || Find<Collider>("wireframe").enabled);
 
 		bedroom.SetStatus(TrackableBehaviour.Status.TRACKED);
+		bedroom.SetStatus(TrackableBehaviour.Status.EXTENDED_TRACKED);
 		Assert.True(Find<WireframeBehaviour>("wireframe").enabled && Find<Renderer>("wireframe").enabled && Find<Collider>("wireframe").enabled);
 	}
 
@@ -100,6 +101,7 @@ public class JobTests
 
 		Engine.Log.Clear();
 		Scene.Touch(5, 5);
+		Scene.Touch(400, 100);
 		Input.touches = new[] { new Touch { position = new Vector2(200, 100), phase = TouchPhase.Moved } };
 		Engine.Frame(1 / 60f);
 		Assert.Empty(Engine.Log);
