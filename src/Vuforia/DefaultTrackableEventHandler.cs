@@ -97,8 +97,6 @@ namespace Vuforia
 				// The status is compared by name, so DETECTED and EXTENDED_TRACKED do not match
 				// here.
 				if (tb == mTrackableBehaviour && tb.CurrentStatus.ToString() == "TRACKED") {
-				
-					string name = tb.TrackableName;
 
 					Debug.Log("target is found");
 
@@ -119,7 +117,7 @@ namespace Vuforia
 
 					//parsedImageTarget[0] --> RoomName
 					//parsedImageTarget[1] --> GatewayID
-					string result = jo.Call<string>("onTargetFound",parsedImageTarget[0],parsedImageTarget[1]);
+					jo.Call<string>("onTargetFound",parsedImageTarget[0],parsedImageTarget[1]);
 					Debug.Log("onTargetFound function was called");
 
 
