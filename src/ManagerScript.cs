@@ -26,9 +26,9 @@ public class ManagerScript : MonoBehaviour {
 	/// both, so lamp gives scale 0.
 	/// </summary>
 	public void SetObjectVisibiltyNew(string objAndVisStr){
-		string [] o_sv = objAndVisStr.Split('/');
-		string obj = o_sv [0];
-		string visible = o_sv.Length > 1 ? o_sv [1] : o_sv [0];
+		string [] objAndVis = objAndVisStr.Split('/');
+		string obj = objAndVis [0];
+		string visible = objAndVis.Length > 1 ? objAndVis [1] : objAndVis [0];
 		float scale = 0;
 		if(visible.ToUpper().Equals("TRUE"))
 			scale = 1;
@@ -66,14 +66,14 @@ public class ManagerScript : MonoBehaviour {
 
 		case "lampWall":
 			GameObject spotlightHolder = GameObject.Find ("pCylinder16");
-			TextureChanger texTest =  (TextureChanger)spotlightHolder.GetComponent(typeof(TextureChanger));
-			texTest.changeTexture(deviceState);
+			TextureChanger lampTextureChanger =  (TextureChanger)spotlightHolder.GetComponent(typeof(TextureChanger));
+			lampTextureChanger.changeTexture(deviceState);
 			
 			break;
 		case "SmokeD":
 			GameObject go = GameObject.Find ("SmokeLight");
-			TextureChanger sTexTest =  (TextureChanger)go.GetComponent(typeof(TextureChanger));
-			sTexTest.changeTexture(deviceState);
+			TextureChanger smokeTextureChanger =  (TextureChanger)go.GetComponent(typeof(TextureChanger));
+			smokeTextureChanger.changeTexture(deviceState);
 			
 			break;
 		}

@@ -125,9 +125,6 @@ public class VuforiaScanner : MonoBehaviour
                     man.SetObjectVisibilty(decoded.Text.Replace("http://", ""), "true");
                     man.SetDeviceState(decoded.Text.Replace("http://", ""), "on");
                 }
-                else
-                {
-                }
             }
             catch (Exception e)
             {
