@@ -9,10 +9,10 @@ using Image = UnityEngine.UI.Image;
 // The engine's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, through the example's scene as the start loads it.</summary>
-public class JobTests
+/// <summary>Tests through the example's scene as the start loads it.</summary>
+public class SceneTests
 {
-	public JobTests()
+	public SceneTests()
 	{
 		CameraDevice.Instance.SetFrame(null);
 		Scene.Load();
